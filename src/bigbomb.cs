@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class bigbomb : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject _hitParticle;
+    [SerializeField]
+    private GameObject _boom;
+    private StatScript _stats;
+
+    private void Start()
+    {
+        if (_stats == null)
+        {
+            _stats = GameObject.Find("PlayerCharacter").GetComponent<StatScript>();
+        }
+    }
+    //Collision with walls, enemies and layout
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        // Explodes on the first wall, enemy or layout contact and then removes itself.
+        if (collision.gameObject.tag == "Walls" || collision.gameObject.tag == "Enemy" || collision.gameObject.tag == "Layout")
+        {
+            SoundManager.PlaySound(SoundType.BigBomb, 0.01f);
+            GameObject _particle = Instantiate(_hitParticle, transform.position, Quaternion.identity);
+            Destroy(_particle, 0.3f);
+            GameObject _boom1 = Instantiate(_boom, transform.position, Quaternion.identity);
+            if (_stats._goliath)
+            {
+                // A goliath blast gets this name instead of the usual "(Clone)" suffix. Anything
+                // that compares object names will treat it differently.
+                _boom1.name = "GoliathBlast";
+            }
+            Destroy(gameObject);
+        }
+    }
+}
