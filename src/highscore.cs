@@ -98,9 +98,7 @@ public class highscore : MonoBehaviour // In this class the player's level and t
         _levelCheck = _lvl._currentLevel;
         _secondsCheck = _seconds;
         _minutesCheck = _minutes;
-        // Written with SetFloat, unlike the SetInt shop keys, so it has to be read back with
-        // GetFloat.
-        PlayerPrefs.SetFloat("p10",1); // If won, toggle perm console command to unlock shop item
+        PlayerPrefs.SetInt("p10",1); // If won, toggle perm console command to unlock shop item
         
         if (_calced == false) 
         {
