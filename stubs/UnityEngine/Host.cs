@@ -26,6 +26,17 @@ namespace UnityEngine
 
         public static bool Quit { get; internal set; }
 
+        // Every object of the loaded scene, active or not, in the order they were made.
+        public static IReadOnlyList<GameObject> SceneObjects
+        {
+            get { return Objects; }
+        }
+
+        public static IReadOnlyList<Component> Components(GameObject gameObject)
+        {
+            return gameObject._components;
+        }
+
         // Clears the loaded scene, the prefs, time, input and the quit flag.
         public static void Reset()
         {

@@ -8,7 +8,7 @@ namespace UnityEngine
     public class Object
     {
         private static int _nextId;
-        internal readonly int _id = ++_nextId;
+        internal readonly int _instanceId = ++_nextId;
         internal bool _destroyed;
         private string _name = "";
 
@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return _id;
+            return _instanceId;
         }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)

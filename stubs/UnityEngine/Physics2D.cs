@@ -90,7 +90,7 @@ namespace UnityEngine
 
         private static (int, int) Key(Collider2D a, Collider2D b)
         {
-            return a._id < b._id ? (a._id, b._id) : (b._id, a._id);
+            return a._instanceId < b._instanceId ? (a._instanceId, b._instanceId) : (b._instanceId, a._instanceId);
         }
 
         internal static void Clear()
