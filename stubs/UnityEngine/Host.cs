@@ -89,17 +89,11 @@ namespace UnityEngine
             if (Time.timeScale > 0)
             {
                 StartPending();
-                foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => b._started).ToArray())
-                {
-                    Call(behaviour, "FixedUpdate");
-                }
+                SendToStarted("FixedUpdate");
                 Physics2D.Step();
             }
             StartPending();
-            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => b._started).ToArray())
-            {
-                Call(behaviour, "Update");
-            }
+            SendToStarted("Update");
             ResumeRoutines();
             foreach (Animator animator in Live<Animator>().ToArray())
             {
@@ -151,9 +145,29 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => !b._started).ToArray())
             {
-                behaviour._started = true;
-                Call(behaviour, "Start");
+                if (Listening(behaviour))
+                {
+                    behaviour._started = true;
+                    Call(behaviour, "Start");
+                }
             }
+        }
+
+        // The behaviours that had started when the phase began, while they stay enabled and active.
+        private static void SendToStarted(string message)
+        {
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => b._started).ToArray())
+            {
+                if (Listening(behaviour))
+                {
+                    Call(behaviour, message);
+                }
+            }
+        }
+
+        private static bool Listening(MonoBehaviour behaviour)
+        {
+            return behaviour.enabled && behaviour.IsAlive && behaviour.gameObject.activeInHierarchy;
         }
 
         internal static void Awake(MonoBehaviour behaviour)
@@ -190,13 +204,12 @@ namespace UnityEngine
 
         internal static void SendMessage(GameObject target, string message, object argument)
         {
-            if (!target.activeInHierarchy)
+            foreach (MonoBehaviour behaviour in target._components.OfType<MonoBehaviour>().ToArray())
             {
-                return;
-            }
-            foreach (MonoBehaviour behaviour in target._components.OfType<MonoBehaviour>().Where(b => b.enabled).ToArray())
-            {
-                Call(behaviour, message, argument);
+                if (Listening(behaviour))
+                {
+                    Call(behaviour, message, argument);
+                }
             }
         }
 
@@ -222,10 +235,19 @@ namespace UnityEngine
             }
         }
 
+        // Runs the routine to its next yield; an exception is logged and ends it.
         private static void Step(Routine routine)
         {
-            if (!routine.Body.MoveNext() || !routine.Owner.IsAlive || !routine.Owner.gameObject.activeInHierarchy)
+            try
             {
+                if (!routine.Body.MoveNext() || !routine.Owner.IsAlive || !routine.Owner.gameObject.activeInHierarchy)
+                {
+                    return;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(routine.Owner.GetType().Name + " coroutine: " + e);
                 return;
             }
             routine.Wait = routine.Body.Current;

@@ -95,7 +95,7 @@ namespace UnityEngine
             get { return new Vector3(0, 1, 0); }
         }
 
-        public static Vector3 Scale(Vector3 a, Vector3 b)
+        internal static Vector3 Scale(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         }
@@ -154,7 +154,7 @@ namespace UnityEngine
             return new Quaternion(ax * s, ay * s, az * s, MathF.Cos(half));
         }
 
-        public static Quaternion Inverse(Quaternion q)
+        internal static Quaternion Inverse(Quaternion q)
         {
             return new Quaternion(-q.x, -q.y, -q.z, q.w);
         }
@@ -226,7 +226,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Rad2Deg = 180f / MathF.PI;
-        public const float Deg2Rad = MathF.PI / 180f;
+        internal const float Deg2Rad = MathF.PI / 180f;
 
         public static float Atan2(float y, float x)
         {

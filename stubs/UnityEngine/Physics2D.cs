@@ -111,7 +111,7 @@ namespace UnityEngine
                 }
             }
 
-            Collider2D[] colliders = Host.Live<Collider2D>().Where(c => c.enabled).ToArray();
+            Collider2D[] colliders = Host.Live<Collider2D>().ToArray();
             Dictionary<(int, int), (Collider2D, Collider2D)> touching = new Dictionary<(int, int), (Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
             {

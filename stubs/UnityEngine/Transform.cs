@@ -30,7 +30,7 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
         }
