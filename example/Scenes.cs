@@ -294,9 +294,9 @@ public static class Scenes
         MeshRenderer hidden = tutorialEnemy.GetComponentInChildren<MeshRenderer>();
         hidden.enabled = false;
         GameObject tutorial = Make("TutorialTarget", null, -3, 1, typeof(BoxCollider2D), typeof(MeshRenderer), typeof(Tutorial));
-        Set(tutorial, "_t1", Label("Tutorial1", null, "Shoot a target"));
-        Set(tutorial, "_t2", Label("Tutorial2", null, "Shoot the other target", false));
-        Set(tutorial, "_t3", Label("Tutorial3", null, "Defeat the enemy", false));
+        Set(tutorial, "_t1", Label("Tutorial1", tutorial.transform, "Shoot a target"));
+        Set(tutorial, "_t2", Label("Tutorial2", tutorial.transform, "Shoot the other target", false));
+        Set(tutorial, "_t3", Label("Tutorial3", tutorial.transform, "Defeat the enemy", false));
         Set(tutorial, "_enemy", hidden);
         Set(level, "_tutorial", tutorial);
         GameObject rewardTutorial = Make("RewardTutorialTarget", null, 3, 1, typeof(BoxCollider2D), typeof(MeshRenderer), typeof(rewardTutorial));

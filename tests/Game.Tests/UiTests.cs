@@ -85,6 +85,7 @@ public class UiTests : Play
         Find<EnemyHealth>("TutorialEnemy")._hp = 0;
         Frames(2);
         Assert.Null(GameObject.Find("TutorialTarget"));
+        Assert.Null(GameObject.Find("Tutorial3"));
     }
 
     [Fact]
