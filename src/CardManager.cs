@@ -87,6 +87,7 @@ public class CardManager : MonoBehaviour
         {
             Destroy(card);
         }
+        _cards.Clear();
     }
 
     public void _removeCard(GameObject card)
