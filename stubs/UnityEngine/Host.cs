@@ -37,13 +37,13 @@ namespace UnityEngine
             return gameObject._components;
         }
 
-        // Clears the loaded scene, the prefs, time, input and the quit flag.
+        // Clears the loaded scene, time, input and the quit flag, and reloads the prefs.
         public static void Reset()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             Unload();
-            PlayerPrefs.Clear();
+            PlayerPrefs.Load();
             Input._held.Clear();
             Input._down.Clear();
             Input.mousePosition = Vector3.zero;

@@ -82,6 +82,13 @@ namespace UnityEngine
 
         static PlayerPrefs()
         {
+            Load();
+        }
+
+        // Back to what the process started with: the file's prefs, or none.
+        internal static void Load()
+        {
+            _values.Clear();
             if (string.IsNullOrEmpty(_file) || !File.Exists(_file))
             {
                 return;
@@ -129,11 +136,6 @@ namespace UnityEngine
                 lines.Add((pair.Value is int ? "int " : "float ") + pair.Key + " " + Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
             }
             File.WriteAllLines(_file, lines);
-        }
-
-        internal static void Clear()
-        {
-            _values.Clear();
         }
     }
 
