@@ -112,6 +112,7 @@ namespace UnityEngine
             }
 
             Collider2D[] colliders = Host.Live<Collider2D>().ToArray();
+            Rigidbody2D[] bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
             Dictionary<(int, int), (Collider2D, Collider2D)> touching = new Dictionary<(int, int), (Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
             {
@@ -119,8 +120,8 @@ namespace UnityEngine
                 {
                     Collider2D a = colliders[i];
                     Collider2D b = colliders[j];
-                    Rigidbody2D bodyA = a.attachedRigidbody;
-                    Rigidbody2D bodyB = b.attachedRigidbody;
+                    Rigidbody2D bodyA = bodies[i];
+                    Rigidbody2D bodyB = bodies[j];
                     if ((bodyA == null && bodyB == null) || bodyA == bodyB || _ignored.Contains(Key(a, b)) || !Overlap(a, b))
                     {
                         continue;
