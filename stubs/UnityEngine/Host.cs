@@ -21,7 +21,7 @@ namespace UnityEngine
         private static readonly List<Routine> _routines = new List<Routine>();
         private static readonly List<(GameObject target, float left)> _delayed = new List<(GameObject, float)>();
         private static readonly List<GameObject> _destroyQueue = new List<GameObject>();
-        private static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly Dictionary<(Type, string), (MethodInfo method, bool takesArgument)> _messages = new Dictionary<(Type, string), (MethodInfo, bool)>();
         private static int _frame;
 
         public static bool Quit { get; internal set; }
@@ -183,18 +183,19 @@ namespace UnityEngine
         private static void Call(MonoBehaviour behaviour, string message, params object[] arguments)
         {
             Type type = behaviour.GetType();
-            if (!_messages.TryGetValue((type, message), out MethodInfo method))
+            if (!_messages.TryGetValue((type, message), out (MethodInfo method, bool takesArgument) found))
             {
-                method = type.GetMethod(message, AnyInstance);
-                _messages[(type, message)] = method;
+                MethodInfo lookedUp = type.GetMethod(message, AnyInstance);
+                found = (lookedUp, lookedUp != null && lookedUp.GetParameters().Length > 0);
+                _messages[(type, message)] = found;
             }
-            if (method == null || !behaviour.IsAlive)
+            if (found.method == null || !behaviour.IsAlive)
             {
                 return;
             }
             try
             {
-                method.Invoke(behaviour, method.GetParameters().Length == 0 ? null : arguments);
+                found.method.Invoke(behaviour, found.takesArgument ? arguments : null);
             }
             catch (TargetInvocationException e)
             {
