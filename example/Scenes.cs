@@ -172,7 +172,9 @@ public static class Scenes
         GameObject suck = Make("Suck", prefabs, 0, 0, typeof(CircleCollider2D));
         Set(suck, "isTrigger", true);
         Set(suck, "radius", 3f);
-        Set(Make("SuckDamage", suck.transform, 0, 0, typeof(CircleCollider2D), typeof(suck)), "isTrigger", true);
+        GameObject suckDamage = Make("SuckDamage", suck.transform, 0, 0, typeof(CircleCollider2D), typeof(suck));
+        Set(suckDamage, "isTrigger", true);
+        Set(suckDamage, "enabled", false);
         GameObject blackHole = Shot("BlackHole", "Bullet", prefabs, typeof(blackHole));
         Set(blackHole, "_p1", Make("BlackHoleP1", prefabs, 0, 0));
         Set(blackHole, "_p2", Make("BlackHoleP2", prefabs, 0, 0));

@@ -41,6 +41,7 @@ public class EnemyHealth : MonoBehaviour
                     _hp -= 5f;
                     break;
                 case "BigBoom(Clone)":
+                case "GoliathBlast":
                     _invul = true;
                     _explosionInv = 0.1f;
                     _hp -= 5f;

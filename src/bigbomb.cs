@@ -27,8 +27,8 @@ public class bigbomb : MonoBehaviour
             GameObject _boom1 = Instantiate(_boom, transform.position, Quaternion.identity);
             if (_stats._goliath)
             {
-                // A goliath blast gets this name instead of the usual "(Clone)" suffix. Anything
-                // that compares object names will treat it differently.
+                // A goliath blast gets this name instead of the usual "(Clone)" suffix; both damage
+                // tables list it beside BigBoom(Clone).
                 _boom1.name = "GoliathBlast";
             }
             Destroy(gameObject);

@@ -33,6 +33,7 @@ public class UltimateTests : Play
         Frames(40);
         Assert.Single(All("GoliathBlast"));
         Assert.Empty(All("BigBoom(Clone)"));
+        Assert.Equal(10 - 5, Find<EnemyHealth>("TutorialEnemy")._hp);
     }
 
     [Theory]
@@ -74,7 +75,7 @@ public class UltimateTests : Play
     }
 
     [Theory]
-    [InlineData(false, 9.85f)]
+    [InlineData(false, 10f)]
     [InlineData(true, 8.95f)]
     public void TheBlackHoleDrawsTheEnemyAndWithDamagingBHPulsesDamage(bool damaging, float hp)
     {
@@ -88,6 +89,25 @@ public class UltimateTests : Play
         Vector3 hole = All("Suck(Clone)").Single().transform.position;
         Assert.True(Vector2.Distance(hole, Find<EnemyBehavior>("TutorialEnemy").transform.position) < 0.01f);
         Assert.Equal(hp, Find<EnemyHealth>("TutorialEnemy")._hp, 3);
+    }
+
+    [Fact]
+    public void EachMassiveBlackHoleSpawnsAFieldOfTheSameLargerSize()
+    {
+        Load("SampleScene");
+        Player._space = "blackhole";
+        Player._massive = true;
+        Aim(0, 2);
+        float[] sizes = new float[2];
+        for (int i = 0; i < 2; i++)
+        {
+            Player._currentFury = 100;
+            Hold(KeyCode.Space, 1);
+            Frames(60);
+            sizes[i] = All("Suck(Clone)").Single().transform.localScale.x;
+            Frames(100);
+        }
+        Assert.Equal(new[] { 1.2f, 1.2f }, sizes);
     }
 
     [Fact]
