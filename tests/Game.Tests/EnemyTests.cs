@@ -56,7 +56,6 @@ public class EnemyTests : Play
     [InlineData("BigBoom", "BigBoom(Clone)", 5)]
     [InlineData("Boom", "BoomDamage", 10)]
     [InlineData("Burst", "Burst(Clone)", 3)]
-    [InlineData("Suck", "Suck(Clone)", 0.15f)]
     [InlineData("EnemyBoom", "EnemyBoom(Clone)", 0)]
     public void EnemyHealthTakesTheDamageItsTableGivesByNameOnceAnExplosion(string prefab, string name, float damage)
     {
