@@ -6,16 +6,16 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The host's part: loads "Main Menu", then reads commands from standard input, one a line, and runs
+/// The host's part: loads the scene named by the first argument ("Main Menu" by default), then reads commands from standard input, one a line, and runs
 /// frames, until the input ends or the game quits.
 /// </summary>
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
         Scenes.Register();
         Host.Reset();
-        Host.LoadScene("Main Menu");
+        Host.LoadScene(args.Length > 0 ? args[0] : "Main Menu");
         string line;
         while (!Host.Quit && (line = Console.ReadLine()) != null)
         {
@@ -52,12 +52,23 @@ public static class Program
                 Host.MoveMouse(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
                 break;
             case "press":
+                Host.StartPending();
                 Component button = Host.Components(Find(words[1])).FirstOrDefault(c => c.GetType().GetMethod(words[2], BindingFlags.Instance | BindingFlags.Public) != null);
                 if (button == null)
                 {
                     throw new MissingMethodException(words[1] + " has no method " + words[2]);
                 }
                 button.GetType().GetMethod(words[2], BindingFlags.Instance | BindingFlags.Public).Invoke(button, null);
+                break;
+            case "type":
+                TMPro.TMP_InputField field = Find(words[1]).GetComponent<TMPro.TMP_InputField>();
+                foreach (char typed in string.Join(" ", words.Skip(2)))
+                {
+                    string text = field.text;
+                    int caret = text.Length;
+                    field.inputValidator.Validate(ref text, ref caret, typed);
+                    field.text = text;
+                }
                 break;
             case "set":
                 Scenes.Set(Find(words[1]), words[2], string.Join(" ", words.Skip(3)));
@@ -94,7 +105,8 @@ public static class Program
         return found;
     }
 
-    // Position, z rotation, and the int, float, bool and string fields of the object's scripts.
+    // Position, z rotation, the int, float, bool and string fields of the object's scripts, and what
+    // its renderers, animator, audio source and input field give out.
     private static void Show(string name)
     {
         Find(name);
@@ -102,12 +114,23 @@ public static class Program
         {
             Vector3 right = shown.transform.rotation * new Vector3(1, 0, 0);
             Console.WriteLine(name + " " + shown.transform.position + " rot " + (Mathf.Atan2(right.y, right.x) * Mathf.Rad2Deg).ToString("F1", CultureInfo.InvariantCulture));
-            foreach (MonoBehaviour script in Host.Components(shown).OfType<MonoBehaviour>())
+            foreach (Component component in Host.Components(shown))
             {
-                var fields = script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .Where(f => f.FieldType == typeof(int) || f.FieldType == typeof(float) || f.FieldType == typeof(bool) || f.FieldType == typeof(string))
-                    .Select(f => f.Name + "=" + Convert.ToString(f.GetValue(script), CultureInfo.InvariantCulture));
-                Console.WriteLine("  " + script.GetType().Name + ": " + string.Join(" ", fields));
+                string output = component switch
+                {
+                    MonoBehaviour script => string.Join(" ", script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .Where(f => f.FieldType == typeof(int) || f.FieldType == typeof(float) || f.FieldType == typeof(bool) || f.FieldType == typeof(string))
+                        .Select(f => f.Name + "=" + Convert.ToString(f.GetValue(script), CultureInfo.InvariantCulture))),
+                    Renderer renderer => "enabled=" + renderer.enabled + " material=" + (renderer.material != null ? renderer.material.name : ""),
+                    Animator animator => "triggers=" + string.Join(" ", animator.Triggers),
+                    AudioSource source => "played=" + string.Join(" ", source.Played.Select(p => p.clip.name + "@" + p.volume.ToString(CultureInfo.InvariantCulture))),
+                    TMPro.TMP_InputField field => "text=" + field.text,
+                    _ => null
+                };
+                if (output != null)
+                {
+                    Console.WriteLine("  " + component.GetType().Name + ": " + output);
+                }
             }
         }
     }

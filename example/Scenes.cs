@@ -8,7 +8,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The two scenes that the scripts name, built as Unity's scene loader would: the plainest set of
-/// objects that the scripts look up or are handed, with blank placeholders for the art.
+/// objects that the scripts look up or are handed, with blank placeholders for the art. A third,
+/// "Samples", holds the parts made for other screens and animations.
 /// </summary>
 public static class Scenes
 {
@@ -16,6 +17,7 @@ public static class Scenes
     {
         Host.Scenes["Main Menu"] = BuildMainMenu;
         Host.Scenes["SampleScene"] = BuildSampleScene;
+        Host.Scenes["Samples"] = BuildSamples;
     }
 
     // Makes an object under parent at local (x, y) with the given components.
@@ -73,6 +75,27 @@ public static class Scenes
             return (SoundList)entry;
         }).ToArray());
         Make("Main Camera", null, 0, 0, typeof(Camera)).transform.position = new Vector3(0, 0, -10);
+    }
+
+    private static void BuildSamples()
+    {
+        BuildCommon();
+        GameObject sample = Make("DropdownSample", null, 0, 0, typeof(DropdownSample));
+        Set(sample, "text", Make("Text", null, 0, 0, typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>());
+        Set(sample, "dropdownWithoutPlaceholder", Make("Plain", null, 0, 0, typeof(TMPro.TMP_Dropdown)).GetComponent<TMPro.TMP_Dropdown>());
+        GameObject withPlaceholder = Make("WithPlaceholder", null, 0, 0, typeof(TMPro.TMP_Dropdown));
+        Set(withPlaceholder, "value", -1);
+        Set(sample, "dropdownWithPlaceholder", withPlaceholder.GetComponent<TMPro.TMP_Dropdown>());
+
+        Animator animator = Make("Animated", null, 0, 0, typeof(Animator)).GetComponent<Animator>();
+        PlaySoundEnter enter = new PlaySoundEnter();
+        Set(enter, "sound", SoundType.Door1);
+        animator.AddState(enter);
+        PlaySoundExit exit = new PlaySoundExit();
+        Set(exit, "sound", SoundType.ClickUp);
+        animator.AddState(exit);
+
+        Set(Make("Digits", null, 0, 0, typeof(TMPro.TMP_InputField)), "inputValidator", new TMPro.TMP_DigitValidator());
     }
 
     private static void BuildMainMenu()

@@ -141,7 +141,9 @@ namespace UnityEngine
             }
         }
 
-        private static void StartPending()
+        // Starts the behaviours that have not started yet; the host calls it before a click, as
+        // Unity handles clicks in a frame's update phase.
+        public static void StartPending()
         {
             foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => !b._started).ToArray())
             {

@@ -27,6 +27,12 @@ namespace TMPro
         public int value;
     }
 
+    public class TMP_InputField : UnityEngine.Behaviour
+    {
+        public string text = "";
+        public TMP_InputValidator inputValidator;
+    }
+
     public abstract class TMP_InputValidator : UnityEngine.ScriptableObject
     {
         public abstract char Validate(ref string text, ref int pos, char ch);

@@ -104,44 +104,30 @@ public class UiTests : Play
     [Fact]
     public void PlaySoundPlaysOneClipOfTheTypeAndTheStateBehavioursPlayOnEnterAndExit()
     {
-        Load("SampleScene");
-        SoundManager.PlaySound(SoundType.Door1, 0.3f);
-        Animator animator = Find<Animator>("Fade");
-        PlaySoundEnter enter = new PlaySoundEnter();
-        Scenes.Set(enter, "sound", SoundType.Heal);
-        PlaySoundExit exit = new PlaySoundExit();
-        Scenes.Set(exit, "sound", SoundType.Stun);
-        Scenes.Set(exit, "volume", 0.5f);
-        animator.AddState(enter);
-        animator.AddState(exit);
-        animator.EnterState();
-        animator.ExitState();
-        Assert.Equal(new[] { "Door1 0.3", "Heal 1", "Stun 0.5" }, Sounds());
+        Load("Samples");
+        SoundManager.PlaySound(SoundType.Heal, 0.3f);
+        Find<Animator>("Animated").EnterState();
+        Find<Animator>("Animated").ExitState();
+        Assert.Equal(new[] { "Heal 0.3", "Door1 1", "ClickUp 1" }, Sounds());
     }
 
     [Fact]
     public void TheDropdownButtonWritesBothSelectionsOrAsksForOne()
     {
-        Load("Main Menu");
-        GameObject sample = Scenes.Make("DropdownSample", null, 0, 0, typeof(DropdownSample));
-        Scenes.Set(sample, "text", Scenes.Make("Text", null, 0, 0, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
-        TMP_Dropdown plain = Scenes.Make("Plain", null, 0, 0, typeof(TMP_Dropdown)).GetComponent<TMP_Dropdown>();
-        TMP_Dropdown withPlaceholder = Scenes.Make("WithPlaceholder", null, 0, 0, typeof(TMP_Dropdown)).GetComponent<TMP_Dropdown>();
-        Scenes.Set(sample, "dropdownWithoutPlaceholder", plain);
-        Scenes.Set(sample, "dropdownWithPlaceholder", withPlaceholder);
-        withPlaceholder.value = -1;
-        sample.GetComponent<DropdownSample>().OnButtonClick();
+        Load("Samples");
+        Find<DropdownSample>("DropdownSample").OnButtonClick();
         Assert.Equal("Error: Please make a selection", Find<TextMeshProUGUI>("Text").text);
-        plain.value = 2;
-        withPlaceholder.value = 1;
-        sample.GetComponent<DropdownSample>().OnButtonClick();
+        Find<TMP_Dropdown>("Plain").value = 2;
+        Find<TMP_Dropdown>("WithPlaceholder").value = 1;
+        Find<DropdownSample>("DropdownSample").OnButtonClick();
         Assert.Equal("Selected values:\n2 - 1", Find<TextMeshProUGUI>("Text").text);
     }
 
     [Fact]
     public void TheDigitValidatorTakesDigitsOnly()
     {
-        TMP_DigitValidator validator = new TMP_DigitValidator();
+        Load("Samples");
+        TMP_InputValidator validator = Find<TMP_InputField>("Digits").inputValidator;
         string text = "12";
         int pos = 2;
         Assert.Equal('7', validator.Validate(ref text, ref pos, '7'));
