@@ -6,8 +6,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The host's part: loads the scene named by the first argument ("Main Menu" by default), then reads commands from standard input, one a line, and runs
-/// frames, until the input ends or the game quits.
+/// The host's part: loads the scene named by the first argument ("Main Menu" by default), then
+/// reads commands from standard input, one a line, and runs frames, until the input ends or the
+/// game quits.
 /// </summary>
 public static class Program
 {
