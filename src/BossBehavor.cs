@@ -109,8 +109,9 @@ public class BossBehavor : MonoBehaviour
             }
             else
             {
-                // While pulled, the boss is moved directly toward the hole at normal speed and
-                // stops turning toward the player.
+                // While pulled, the boss stops, then is moved directly toward the hole at normal
+                // speed and stops turning toward the player.
+                _rb.velocity = Vector2.zero;
                 transform.position = Vector2.MoveTowards(transform.position, _blackhole.transform.position, _movementSpeed * Time.deltaTime);
             }
         }

@@ -187,6 +187,7 @@ public class EnemyBehavior : MonoBehaviour
             }
             else
             {
+                _rb.velocity = Vector3.zero;
                 transform.position = Vector2.MoveTowards(transform.position, _blackhole.transform.position, _movementSpeed * Time.deltaTime);
             }
         }

@@ -91,6 +91,28 @@ public class UltimateTests : Play
         Assert.Equal(hp, Find<EnemyHealth>("TutorialEnemy")._hp, 3);
     }
 
+    [Theory]
+    [InlineData(0, "TutorialEnemy")]
+    [InlineData(4, "Boss(Clone)")]
+    public void AFieldBehindAMovingEnemyOrBossDrawsItIn(int level, string name)
+    {
+        Load("SampleScene");
+        Level._currentLevel = level;
+        if (level > 0)
+        {
+            TakeExit();
+        }
+        else
+        {
+            Find<EnemyBehavior>(name)._wait = 0;
+            Frames(20);
+        }
+        GameObject enemy = GameObject.Find(name);
+        Vector3 hole = Spawn("Suck", enemy.transform.position + enemy.transform.up * -2).transform.position;
+        Frames(150);
+        Assert.True(Vector2.Distance(hole, enemy.transform.position) < 0.01f);
+    }
+
     [Fact]
     public void EachMassiveBlackHoleSpawnsAFieldOfTheSameLargerSize()
     {
