@@ -143,7 +143,7 @@ public class highscore : MonoBehaviour // In this class the player's level and t
 
         // Equal-level branch: only minutes and seconds are exchanged, since the level is the same
         // on both sides.
-        if (PlayerPrefs.GetFloat("hl1") == _levelCheck && PlayerPrefs.GetFloat("hm1") > _minutesCheck && PlayerPrefs.GetFloat("hs1") > _minutesCheck)
+        if (PlayerPrefs.GetFloat("hl1") == _levelCheck && (PlayerPrefs.GetFloat("hm1") > _minutesCheck || PlayerPrefs.GetFloat("hm1") == _minutesCheck && PlayerPrefs.GetFloat("hs1") > _secondsCheck))
         {
             _storedSeconds = PlayerPrefs.GetFloat("hs1");
             _storedMinutes = PlayerPrefs.GetFloat("hm1");
@@ -198,7 +198,7 @@ public class highscore : MonoBehaviour // In this class the player's level and t
             _minutesCheck = _storedMinutes;
         }
 
-        if (PlayerPrefs.GetFloat("hl2") == _levelCheck && PlayerPrefs.GetFloat("hm2") > _minutesCheck && PlayerPrefs.GetFloat("hs2") > _minutesCheck)
+        if (PlayerPrefs.GetFloat("hl2") == _levelCheck && (PlayerPrefs.GetFloat("hm2") > _minutesCheck || PlayerPrefs.GetFloat("hm2") == _minutesCheck && PlayerPrefs.GetFloat("hs2") > _secondsCheck))
         {
             _storedSeconds = PlayerPrefs.GetFloat("hs2");
             _storedMinutes = PlayerPrefs.GetFloat("hm2");
@@ -246,7 +246,7 @@ public class highscore : MonoBehaviour // In this class the player's level and t
             _minutesCheck = _storedMinutes;
         }
 
-        if (PlayerPrefs.GetFloat("hl3") == _levelCheck && PlayerPrefs.GetFloat("hm3") > _minutesCheck && PlayerPrefs.GetFloat("hs3") > _minutesCheck)
+        if (PlayerPrefs.GetFloat("hl3") == _levelCheck && (PlayerPrefs.GetFloat("hm3") > _minutesCheck || PlayerPrefs.GetFloat("hm3") == _minutesCheck && PlayerPrefs.GetFloat("hs3") > _secondsCheck))
         {
             _storedSeconds = PlayerPrefs.GetFloat("hs3");
             _storedMinutes = PlayerPrefs.GetFloat("hm3");
@@ -294,7 +294,7 @@ public class highscore : MonoBehaviour // In this class the player's level and t
             _minutesCheck = _storedMinutes;
         }
 
-        if (PlayerPrefs.GetFloat("hl4") == _levelCheck && PlayerPrefs.GetFloat("hm4") > _minutesCheck && PlayerPrefs.GetFloat("hs4") > _minutesCheck)
+        if (PlayerPrefs.GetFloat("hl4") == _levelCheck && (PlayerPrefs.GetFloat("hm4") > _minutesCheck || PlayerPrefs.GetFloat("hm4") == _minutesCheck && PlayerPrefs.GetFloat("hs4") > _secondsCheck))
         {
             _storedSeconds = PlayerPrefs.GetFloat("hs4");
             _storedMinutes = PlayerPrefs.GetFloat("hm4");
@@ -345,7 +345,7 @@ public class highscore : MonoBehaviour // In this class the player's level and t
             _minutesCheck = _storedMinutes;
         }
 
-        if (PlayerPrefs.GetFloat("hl5") == _levelCheck && PlayerPrefs.GetFloat("hm5") > _minutesCheck && PlayerPrefs.GetFloat("hs5") > _minutesCheck)
+        if (PlayerPrefs.GetFloat("hl5") == _levelCheck && (PlayerPrefs.GetFloat("hm5") > _minutesCheck || PlayerPrefs.GetFloat("hm5") == _minutesCheck && PlayerPrefs.GetFloat("hs5") > _secondsCheck))
         {
             _storedSeconds = PlayerPrefs.GetFloat("hs5");
             _storedMinutes = PlayerPrefs.GetFloat("hm5");

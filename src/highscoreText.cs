@@ -21,35 +21,33 @@ public class highscoreText : MonoBehaviour // This class calculates and displays
                 // A slot whose h flag is not 1 keeps the scene's placeholder text.
                 if (PlayerPrefs.GetInt("h1") == 1)
                 {
-                    // Cut to 15 characters, which trims the seconds, e.g. "lvl 4 time 2:13.53821"
-                    // becomes "lvl 4 time 2:13". The cut is by length, so a longer level leaves
-                    // fewer seconds digits, and a string under 15 characters makes Substring
-                    // throw.
-                    _text.text = ("lvl " + PlayerPrefs.GetFloat("hl1").ToString() + " time " + PlayerPrefs.GetFloat("hm1").ToString() + ":" + PlayerPrefs.GetFloat("hs1").ToString()).Substring(0, 15);
+                    // Seconds are shown whole, e.g. level 4 at 2 min 13.53821 s reads
+                    // "lvl 4 time 2:13".
+                    _text.text = "lvl " + PlayerPrefs.GetFloat("hl1").ToString() + " time " + PlayerPrefs.GetFloat("hm1").ToString() + ":" + Mathf.Floor(PlayerPrefs.GetFloat("hs1")).ToString();
                 }
                 break;
             case (2):
                 if (PlayerPrefs.GetInt("h2") == 1)
                 {
-                    _text.text = ("lvl " + PlayerPrefs.GetFloat("hl2").ToString() + " time " + PlayerPrefs.GetFloat("hm2").ToString() + ":" + PlayerPrefs.GetFloat("hs2").ToString()).Substring(0, 15);
+                    _text.text = "lvl " + PlayerPrefs.GetFloat("hl2").ToString() + " time " + PlayerPrefs.GetFloat("hm2").ToString() + ":" + Mathf.Floor(PlayerPrefs.GetFloat("hs2")).ToString();
                 }
                 break;
             case (3):
                 if (PlayerPrefs.GetInt("h3") == 1)
                 {
-                    _text.text = ("lvl " + PlayerPrefs.GetFloat("hl3").ToString() + " time " + PlayerPrefs.GetFloat("hm3").ToString() + ":" + PlayerPrefs.GetFloat("hs3").ToString()).Substring(0, 15);
+                    _text.text = "lvl " + PlayerPrefs.GetFloat("hl3").ToString() + " time " + PlayerPrefs.GetFloat("hm3").ToString() + ":" + Mathf.Floor(PlayerPrefs.GetFloat("hs3")).ToString();
                 }
                 break;
             case (4):
                 if (PlayerPrefs.GetInt("h4") == 1)
                 {
-                    _text.text = ("lvl " + PlayerPrefs.GetFloat("hl4").ToString() + " time " + PlayerPrefs.GetFloat("hm4").ToString() + ":" + PlayerPrefs.GetFloat("hs4").ToString()).Substring(0, 15);
+                    _text.text = "lvl " + PlayerPrefs.GetFloat("hl4").ToString() + " time " + PlayerPrefs.GetFloat("hm4").ToString() + ":" + Mathf.Floor(PlayerPrefs.GetFloat("hs4")).ToString();
                 }
                 break;
             case (5):
                 if (PlayerPrefs.GetInt("h5") == 1)
                 {
-                    _text.text = ("lvl " + PlayerPrefs.GetFloat("hl5").ToString() + " time " + PlayerPrefs.GetFloat("hm5").ToString() + ":" + PlayerPrefs.GetFloat("hs5").ToString()).Substring(0, 15);
+                    _text.text = "lvl " + PlayerPrefs.GetFloat("hl5").ToString() + " time " + PlayerPrefs.GetFloat("hm5").ToString() + ":" + Mathf.Floor(PlayerPrefs.GetFloat("hs5")).ToString();
                 }
                 break;
             default:

@@ -232,6 +232,11 @@ namespace UnityEngine
         {
             return MathF.Atan2(y, x);
         }
+
+        public static float Floor(float f)
+        {
+            return MathF.Floor(f);
+        }
     }
 
     public static class Random
