@@ -79,7 +79,7 @@ public class MapBehavior : MonoBehaviour // This class handles the generation an
         }
 
         // Assign a random layout from _layouts to _activeLay
-        _activeLay = _layouts[Random.Range(0, _layouts.Count - 1)];
+        _activeLay = _layouts[Random.Range(0, _layouts.Count)];
 
         // Activate _activeLay
         _activeLay.SetActive(true);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -31,6 +32,20 @@ public class RoomTests : Play
         Assert.Empty(Find<Animator>("Door2(Clone)").Triggers);
         Assert.Empty(All("RewardImg"));
         Assert.Empty(All("Reward(Clone)"));
+    }
+
+    [Fact]
+    public void AnyLayoutCanBeRolled()
+    {
+        Load("SampleScene");
+        MapBehavior map = Find<MapBehavior>("Map");
+        HashSet<string> rolled = new HashSet<string>();
+        for (int room = 0; room < 30; room++)
+        {
+            map._rollLayout();
+            rolled.Add(GameObject.FindGameObjectWithTag("Layout").name);
+        }
+        Assert.Equal(new[] { "L1", "L2", "L3" }, rolled.OrderBy(n => n));
     }
 
     [Theory]
