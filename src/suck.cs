@@ -31,9 +31,9 @@ public class suck : MonoBehaviour
     {
         if (_on)
         {
-            // A new pulse sequence starts every frame while _on, so sequences overlap and the
-            // collider flips as each one steps.
+            // One pulse sequence a field.
             StartCoroutine(dot());
+            _on = false;
         }
     }
 
