@@ -31,6 +31,7 @@ public class Tutorial : MonoBehaviour // This class handles the changing of the 
         if (_enemy == null) // If the enemy has been defeated, clean up this object
         {
             Destroy(gameObject);
+            return;
         }
         // State 0 leaves the scene's setup. 1 shows step 2, 2 shows step 3 and reveals the enemy,
         // 3 hides every prompt, and higher values change nothing. rewardTutorial also raises
