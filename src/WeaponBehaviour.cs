@@ -44,17 +44,17 @@ public class WeaponBehaviour : MonoBehaviour
             {
                 case "rifle":
                     SoundManager.PlaySound(SoundType.Rifle, 0.05f);
-                    GameObject _bullet4 = Instantiate(_rifleBullet, _barrel.position, _barrel.rotation);
+                    GameObject rifleBullet = Instantiate(_rifleBullet, _barrel.position, _barrel.rotation);
                     // Impulse is barrel.up * (10 + stat bullet speed); a stat of 1 gives 11.
-                    _bullet4.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (_bulletSpeed + _stats._bulletSpeed)), ForceMode2D.Impulse);
+                    rifleBullet.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (_bulletSpeed + _stats._bulletSpeed)), ForceMode2D.Impulse);
             
                     break;
                 case "smg":
                     if (_stats._burstSmg == false)
                     {
                         SoundManager.PlaySound(SoundType.Pistol, 0.05f);
-                        GameObject _bullet2 = Instantiate(_smgBullet, _barrel.position, _barrel.rotation);
-                        _bullet2.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (_bulletSpeed + _stats._bulletSpeed)), ForceMode2D.Impulse);
+                        GameObject smgBullet = Instantiate(_smgBullet, _barrel.position, _barrel.rotation);
+                        smgBullet.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (_bulletSpeed + _stats._bulletSpeed)), ForceMode2D.Impulse);
               
                     }
                     else
@@ -67,8 +67,8 @@ public class WeaponBehaviour : MonoBehaviour
                     break;
                 case "pistol":
                     SoundManager.PlaySound(SoundType.Rifle, 0.05f);
-                    GameObject _bullet = Instantiate(_pistolBullet, _barrel.position, _barrel.rotation);
-                    _bullet.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (_bulletSpeed + _stats._bulletSpeed)), ForceMode2D.Impulse);
+                    GameObject pistolBullet = Instantiate(_pistolBullet, _barrel.position, _barrel.rotation);
+                    pistolBullet.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (_bulletSpeed + _stats._bulletSpeed)), ForceMode2D.Impulse);
           
                     break;
                 case "shotgun":
@@ -76,18 +76,18 @@ public class WeaponBehaviour : MonoBehaviour
                     for (var i = 0; i < _stats._shotgunCount; i++)
                     {
                         SoundManager.PlaySound(SoundType.Shotgun, 0.005f);
-                        GameObject _bullet3 = Instantiate(_shotgunShell, _barrel.position, _barrel.rotation);
+                        GameObject shell = Instantiate(_shotgunShell, _barrel.position, _barrel.rotation);
                         // The offset is added to the direction before scaling, so pellets vary in
                         // both angle and speed. With spread 0.5, each axis shifts by up to ±0.5.
-                        _bullet3.GetComponent<Rigidbody2D>().AddForce((_barrel.up + new Vector3(Random.Range(-_stats._shotgunSpread, _stats._shotgunSpread), Random.Range(-_stats._shotgunSpread, _stats._shotgunSpread), 0)) * (_bulletSpeed + _stats._bulletSpeed), ForceMode2D.Impulse);
+                        shell.GetComponent<Rigidbody2D>().AddForce((_barrel.up + new Vector3(Random.Range(-_stats._shotgunSpread, _stats._shotgunSpread), Random.Range(-_stats._shotgunSpread, _stats._shotgunSpread), 0)) * (_bulletSpeed + _stats._bulletSpeed), ForceMode2D.Impulse);
 
                     }
                     break;
                 case "bazooka":
                     SoundManager.PlaySound(SoundType.Rifle, 0.05f);
-                    GameObject _bullet5 = Instantiate(_bazookaRocket, _barrel.position, _barrel.rotation);
+                    GameObject bazookaRocket = Instantiate(_bazookaRocket, _barrel.position, _barrel.rotation);
                     // The bazooka uses a base of 7 instead of _bulletSpeed.
-                    _bullet5.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (7 + _stats._bulletSpeed)), ForceMode2D.Impulse);
+                    bazookaRocket.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (7 + _stats._bulletSpeed)), ForceMode2D.Impulse);
              
                     break;
             }
@@ -105,14 +105,14 @@ public class WeaponBehaviour : MonoBehaviour
             {
                 case "blackhole":
                     SoundManager.PlaySound(SoundType.UltCast, 0.01f);
-                    GameObject _hole = Instantiate(_blackHole, _barrel.position, _barrel.rotation);
+                    GameObject hole = Instantiate(_blackHole, _barrel.position, _barrel.rotation);
                     // Special projectiles use the base speed of 10 only, not the stat bonus.
-                    _hole.GetComponent<Rigidbody2D>().AddForce((_barrel.up * _bulletSpeed), ForceMode2D.Impulse);
+                    hole.GetComponent<Rigidbody2D>().AddForce((_barrel.up * _bulletSpeed), ForceMode2D.Impulse);
                     break;
                 case "bounce":
                     SoundManager.PlaySound(SoundType.UltCast, 0.01f);
-                    GameObject _bullet = Instantiate(_bounceShot, _barrel.position, _barrel.rotation);
-                    _bullet.GetComponent<Rigidbody2D>().AddForce((_barrel.up * _bulletSpeed), ForceMode2D.Impulse);
+                    GameObject bounceShot = Instantiate(_bounceShot, _barrel.position, _barrel.rotation);
+                    bounceShot.GetComponent<Rigidbody2D>().AddForce((_barrel.up * _bulletSpeed), ForceMode2D.Impulse);
                     break;
                 case "shield":
                     SoundManager.PlaySound(SoundType.UltCast, 0.01f);
@@ -134,8 +134,8 @@ public class WeaponBehaviour : MonoBehaviour
                     break;
                 case "bigbomb":
                     SoundManager.PlaySound(SoundType.UltCast, 0.01f);
-                    GameObject _bomb = Instantiate(_bigBomb, _barrel.position, _barrel.rotation);
-                    _bomb.GetComponent<Rigidbody2D>().AddForce((_barrel.up * _bulletSpeed), ForceMode2D.Impulse);
+                    GameObject bigBomb = Instantiate(_bigBomb, _barrel.position, _barrel.rotation);
+                    bigBomb.GetComponent<Rigidbody2D>().AddForce((_barrel.up * _bulletSpeed), ForceMode2D.Impulse);
                     break;
             }
 
@@ -171,8 +171,8 @@ public class WeaponBehaviour : MonoBehaviour
                     break;
                 case "stun":
                     SoundManager.PlaySound(SoundType.SkillCast, 0.05f);
-                    GameObject _net2 = Instantiate(_net, _barrel.position, _barrel.rotation);
-                    _net2.GetComponent<Rigidbody2D>().AddForce((_barrel.up * 15f), ForceMode2D.Impulse);
+                    GameObject net = Instantiate(_net, _barrel.position, _barrel.rotation);
+                    net.GetComponent<Rigidbody2D>().AddForce((_barrel.up * 15f), ForceMode2D.Impulse);
                     _coolDown = 10 / _stats._cdReduction;
                     break;
                 case "burst":
@@ -191,8 +191,8 @@ public class WeaponBehaviour : MonoBehaviour
         for (var i = 0; i < 3; i++)
         {
             SoundManager.PlaySound(SoundType.Pistol, 0.05f);
-            GameObject _bullet3 = Instantiate(_smgBullet, _barrel.position, _barrel.rotation);
-            _bullet3.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (_bulletSpeed + _stats._bulletSpeed)), ForceMode2D.Impulse);
+            GameObject bullet = Instantiate(_smgBullet, _barrel.position, _barrel.rotation);
+            bullet.GetComponent<Rigidbody2D>().AddForce((_barrel.up * (_bulletSpeed + _stats._bulletSpeed)), ForceMode2D.Impulse);
     
             yield return new WaitForSeconds(0.05f);
         }
