@@ -255,7 +255,7 @@ public class BossBehavor : MonoBehaviour
         {
             SoundManager.PlaySound(SoundType.Hitmarker2, 0.05f);
             // Spawns a copy of _enemy at each _barrel2 transform.
-            GameObject bullet = Instantiate(_enemy, new Vector3(x.transform.position.x, x.transform.position.y, -5f), x.transform.rotation);
+            Instantiate(_enemy, new Vector3(x.transform.position.x, x.transform.position.y, -5f), x.transform.rotation);
         }
         yield return new WaitForEndOfFrame();
     }

@@ -12,8 +12,7 @@ public class EBullet : MonoBehaviour
         if (collision.gameObject.tag == "Bullet" || collision.gameObject.tag == "Player" || collision.gameObject.tag == "Walls" || collision.gameObject.tag == "Layout")
         {
             SoundManager.PlaySound(SoundType.Hitmarker, 0.05f);
-            GameObject p = Instantiate(_hitParticle, transform.position, Quaternion.identity);
-            Destroy(p, 0.3f);
+            Destroy(Instantiate(_hitParticle, transform.position, Quaternion.identity), 0.3f);
             Destroy(gameObject);
         }
 

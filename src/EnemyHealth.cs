@@ -88,10 +88,9 @@ public class EnemyHealth : MonoBehaviour
                 _stats._currentFury += _stats._furyGain;
             }
             // Two pickups scattered up to 0.5 units on each axis.
-            GameObject _bit1 = Instantiate(_bit, new Vector3(transform.position.x + Random.Range(-0.5f, 0.5f), transform.position.y + Random.Range(-0.5f, 0.5f), 0f), Quaternion.identity);
-            GameObject _bit2 = Instantiate(_bit, new Vector3(transform.position.x + Random.Range(-0.5f, 0.5f), transform.position.y + Random.Range(-0.5f, 0.5f), 0f), Quaternion.identity);
-            GameObject _particle = Instantiate(_particles, transform.position + new Vector3(0f, 0f, -4.5f), Quaternion.identity);
-            Destroy(_particle, 0.5f);
+            Instantiate(_bit, new Vector3(transform.position.x + Random.Range(-0.5f, 0.5f), transform.position.y + Random.Range(-0.5f, 0.5f), 0f), Quaternion.identity);
+            Instantiate(_bit, new Vector3(transform.position.x + Random.Range(-0.5f, 0.5f), transform.position.y + Random.Range(-0.5f, 0.5f), 0f), Quaternion.identity);
+            Destroy(Instantiate(_particles, transform.position + new Vector3(0f, 0f, -4.5f), Quaternion.identity), 0.5f);
         }
     }
 }

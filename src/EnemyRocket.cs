@@ -28,8 +28,7 @@ public class EnemyRocket : MonoBehaviour
         //Player
         if (collision.gameObject.tag == "Player")
         {
-            GameObject _particle = Instantiate(_hitParticle, transform.position, Quaternion.identity);
-            Destroy(_particle, 0.3f);
+            Destroy(Instantiate(_hitParticle, transform.position, Quaternion.identity), 0.3f);
             Instantiate(_boom, transform.position, Quaternion.identity);
             Destroy(gameObject);
         }

@@ -13,8 +13,7 @@ public class EnemyShooting : MonoBehaviour
     public void _fireRocket()
     {
         SoundManager.PlaySound(SoundType.SMG, 0.05f);
-        GameObject rocket = Instantiate(_rocket, new Vector3(_barrel.transform.position.x, _barrel.transform.position.y, -5f), _barrel.transform.rotation);
-        _currentRocket = rocket;
+        _currentRocket = Instantiate(_rocket, new Vector3(_barrel.transform.position.x, _barrel.transform.position.y, -5f), _barrel.transform.rotation);
         // Holds fire while the rocket lives. Update then shortens the cooldown once the rocket is
         // destroyed.
         _enemyBehavior._shotcd = 5;

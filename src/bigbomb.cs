@@ -22,8 +22,7 @@ public class bigbomb : MonoBehaviour
         if (collision.gameObject.tag == "Walls" || collision.gameObject.tag == "Enemy" || collision.gameObject.tag == "Layout")
         {
             SoundManager.PlaySound(SoundType.BigBomb, 0.01f);
-            GameObject _particle = Instantiate(_hitParticle, transform.position, Quaternion.identity);
-            Destroy(_particle, 0.3f);
+            Destroy(Instantiate(_hitParticle, transform.position, Quaternion.identity), 0.3f);
             GameObject _boom1 = Instantiate(_boom, transform.position, Quaternion.identity);
             if (_stats._goliath)
             {
