@@ -21,13 +21,9 @@ public class Bomb : MonoBehaviour
         StartCoroutine(Explosion(_timer));
     }
 
-    /// <summary>
-    /// The parameter shadows the field. Start passes the field value, so a timer set in the
-    /// Inspector applies.
-    /// </summary>
-    private IEnumerator Explosion(float _timer)
+    private IEnumerator Explosion(float delay)
     {
-        yield return new WaitForSeconds(_timer);
+        yield return new WaitForSeconds(delay);
         _anim.StopPlayback();
         SoundManager.PlaySound(SoundType.Bomb, 0.05f);
         // _bombPlus picks the larger explosion prefab. _bombDamage only renames the spawned

@@ -16,11 +16,11 @@ public class EnemyHealth : MonoBehaviour
     /// <summary>
     /// Matched by exact object name, so renaming these prefabs stops them from dealing damage.
     /// </summary>
-    private void _damageCheck(string _name)
+    private void _damageCheck(string objectName)
     {
         if (!_invul)
         {
-            switch (_name)
+            switch (objectName)
             {
                 case "SmallBoom(Clone)":
                     // Explosions grant 0.1 s of invulnerability, so one blast cannot hit on

@@ -100,9 +100,9 @@ public class PlayerCollisionManager : MonoBehaviour
     }
     #region -Methods-
     //determines the damage the player would take from the different attacks
-    private void _damageCheck(string _name)
+    private void _damageCheck(string objectName)
     {
-        switch (_name)
+        switch (objectName)
         {
             case "Boom(Clone)":
                 StartCoroutine(_takeDamage(20));
@@ -166,15 +166,15 @@ public class PlayerCollisionManager : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         _invunerable = false;
     }
-    private IEnumerator _takeDamage(float _dmg)
+    private IEnumerator _takeDamage(float damage)
     {
         SoundManager.PlaySound(SoundType.PlayerDamage, 0.05f);
         // Any hp loss clears the level's no-damage flag.
         _levelManager._noDamage = false;
-        Debug.Log("took:" + _dmg.ToString() + "damage");
+        Debug.Log("took:" + damage.ToString() + "damage");
         // The flag is set before the wait, so every hit in the next 0.3 s is skipped.
         _invunerable = true;
-        _stats._hp -= _dmg;
+        _stats._hp -= damage;
         _anim.SetTrigger("_tookDamage");
         yield return new WaitForSeconds(0.3f);
         _invunerable = false;

@@ -23,12 +23,12 @@ public class bigbomb : MonoBehaviour
         {
             SoundManager.PlaySound(SoundType.BigBomb, 0.01f);
             Destroy(Instantiate(_hitParticle, transform.position, Quaternion.identity), 0.3f);
-            GameObject _boom1 = Instantiate(_boom, transform.position, Quaternion.identity);
+            GameObject blast = Instantiate(_boom, transform.position, Quaternion.identity);
             if (_stats._goliath)
             {
                 // A goliath blast gets this name instead of the usual "(Clone)" suffix; both damage
                 // tables list it beside BigBoom(Clone).
-                _boom1.name = "GoliathBlast";
+                blast.name = "GoliathBlast";
             }
             Destroy(gameObject);
         }

@@ -37,13 +37,13 @@ public class blackHole : MonoBehaviour
         // The particles last 4 s, outliving the 2 s pull field.
         Destroy(Instantiate(_p1, this.transform.position, Quaternion.identity), 4f);
         Destroy(Instantiate(_p2, this.transform.position, Quaternion.identity), 4f);
-        GameObject _field = Instantiate(_suck, this.transform.position, Quaternion.identity);
+        GameObject field = Instantiate(_suck, this.transform.position, Quaternion.identity);
         // The massive upgrade makes the pull field 20% larger, e.g. a scale of 1 becomes 1.2.
         if (_stats._massive)
         {
-            _field.transform.localScale *= 1.2f;
+            field.transform.localScale *= 1.2f;
         }
-        Destroy(_field, 2f);
+        Destroy(field, 2f);
 
         yield return new WaitForSeconds(0f);
 
