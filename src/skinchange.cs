@@ -17,14 +17,14 @@ public class skinchange : MonoBehaviour
     {
         if (_sprite != null)
         {
-            _sprite.material = _skins[(int)PlayerPrefs.GetInt("skin")];//Setting the sprite from the player prefs "skin" if it has a sprite renderer
+            _sprite.material = _skins[PlayerPrefs.GetInt("skin")];//Setting the sprite from the player prefs "skin" if it has a sprite renderer
         }
         // This replaces the inspector value with the component on this object, which may be
         // absent.
         _particles = GetComponent<ParticleSystemRenderer>();
         if (_particles != null)
         {
-            _particles.material = _skins[(int)PlayerPrefs.GetInt("skin")];//Setting the particles from the player prefs "skin" if it has a particle renderer
+            _particles.material = _skins[PlayerPrefs.GetInt("skin")];//Setting the particles from the player prefs "skin" if it has a particle renderer
         }
     }
 
@@ -36,11 +36,11 @@ public class skinchange : MonoBehaviour
     {
         if (_text != null)//if there is text, set the color to the player prefs of "skin"
         {
-            _text.color = _skins[(int)PlayerPrefs.GetInt("skin")].color;
+            _text.color = _skins[PlayerPrefs.GetInt("skin")].color;
         }
         if (_mesh != null)//sets the color of the mesh to the current skin
         {
-            _mesh.material = _skins[(int)PlayerPrefs.GetInt("skin")];
+            _mesh.material = _skins[PlayerPrefs.GetInt("skin")];
         }
     }
 }
