@@ -22,7 +22,7 @@ public class MapBehavior : MonoBehaviour // This class handles the generation an
 
     void Start()
     {
-        // Set _maiLayout to self, if empty
+        // Set _mainLayout to self, if empty
         if (_mainLayout == null)
         {
             // _mainLayout is private and not serialized, so it is still null here and this
